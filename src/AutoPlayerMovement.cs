@@ -175,10 +175,10 @@ public class AutoPlayerMovement : MonoBehaviour
 
                                 {  // The tiles we can move through or the possible rotations we can take
 
-                                    // Only tiles whose WalkScript reports isActive can be entered.
+                                    // Only tiles whose CheckTeleport reports isActive can be entered.
                                     // Tapping an inactive neighbour does nothing and is not
                                     // counted as a move.
-                                    if (hit.collider.gameObject.GetComponent<WalkScript>().isActive == true)
+                                    if (hit.collider.gameObject.GetComponent<CheckTeleport>().isActive == true)
                                     {  // check if the tile is enabled and set the flag to true
 
                                         // Runs before the facing is set, but the move is counted
@@ -215,7 +215,7 @@ public class AutoPlayerMovement : MonoBehaviour
                                 if ((hitInt == currentIndex + 1) || hitInt == currentIndex + val || hitInt == currentIndex - val)
                                 {  // The tiles we can move through or the possible rotations we can take
 
-                                    if (hit.collider.gameObject.GetComponent<WalkScript>().isActive == true)
+                                    if (hit.collider.gameObject.GetComponent<CheckTeleport>().isActive == true)
                                     {  // check if the tile is enabled and set the flag to true
 
                                         StartCoroutine(EnableFlag(hitInt, hit.collider.gameObject));
@@ -243,7 +243,7 @@ public class AutoPlayerMovement : MonoBehaviour
                                 if (hitInt == currentIndex - 1 || hitInt == currentIndex + 1 || hitInt == currentIndex + val || hitInt == currentIndex - val)
                                 {  // The tiles we can move through or the possible rotations we can take
 
-                                    if (hit.collider.gameObject.GetComponent<WalkScript>().isActive == true)
+                                    if (hit.collider.gameObject.GetComponent<CheckTeleport>().isActive == true)
                                     {  // check if the tile is enabled and set the flag to true
 
                                         StartCoroutine(EnableFlag(hitInt, hit.collider.gameObject));

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 
 /// <summary>
 /// This class handles Play Games sign-in, leaderboards and achievements. The PlayerPrefs key

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Xml;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
 
 public class GameManager : MonoBehaviour {
 
@@ -29,7 +28,7 @@ public class GameManager : MonoBehaviour {
 	public AudioSource arc;
 	public AudioClip ButtonClick;
 
-	public PlayerMovement pm;
+	public AutoPlayerMovement pm;
 
 	public GameObject GameOver;
 

@@ -121,7 +121,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 									// count as adjacent here.
 									if (OBJ == currentIndex - 1 || OBJ == currentIndex + val || OBJ == currentIndex - val) {
 
-										if (hit.collider.gameObject.GetComponent<WalkScript> ().isActive) {
+										if (hit.collider.gameObject.GetComponent<CheckTeleport> ().isActive) {
 
 											arc.PlayOneShot (ButtonClick);
 											// The count is read back from PlayerPrefs, which holds
@@ -156,7 +156,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 									// allowed.
 									if (OBJ == currentIndex - 1 || OBJ == currentIndex + 1 || OBJ == currentIndex + val || OBJ == currentIndex - val) {
 									
-										if (hit.collider.gameObject.GetComponent<WalkScript> ().isActive) {
+										if (hit.collider.gameObject.GetComponent<CheckTeleport> ().isActive) {
 
 											arc.PlayOneShot (ButtonClick);
 											moves = PlayerPrefs.GetInt ("Moves");

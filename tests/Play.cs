@@ -1,0 +1,81 @@
+// The tests play the game through the example's scenes and commands, as a person at the console would.
+using System;
+using System.IO;
+using System.Linq;
+using GooglePlayGames;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+static class Play
+{
+	static Play ()
+	{
+		Scenes.Register ();
+	}
+
+	/// <summary>A fresh install: no saved settings, time running, sign-in answering yes.</summary>
+	public static void Start (string scene, int seed = 1)
+	{
+		PlayerPrefs.DeleteAll ();
+		Time.timeScale = 1f;
+		UnityEngine.Random.InitState (seed);
+		PlayGamesPlatform.SignInSucceeds = true;
+		Host.Load (scene);
+	}
+
+	/// <summary>From the menu: the mode (0 normal, 1 time attack, 2 colour, 3 hotseat), then the level.</summary>
+	public static void Level (int level, int mode = 0)
+	{
+		Start ("Menu");
+		Do ("press MenuManager OnModeClick " + mode, "press MenuManager OnLevelClick " + level, "wait 0.1");
+	}
+
+	public static void Do (params string[] commands)
+	{
+		foreach (string command in commands)
+			Program.Run (command);
+	}
+
+	/// <summary>What the commands printed.</summary>
+	public static string Log (params string[] commands)
+	{
+		TextWriter console = Console.Out;
+		var log = new StringWriter ();
+		Console.SetOut (log);
+		try {
+			Do (commands);
+		} finally {
+			Console.SetOut (console);
+		}
+		return log.ToString ();
+	}
+
+	public static int Pref (string key)
+	{
+		return PlayerPrefs.GetInt (key);
+	}
+
+	public static string Text (string name)
+	{
+		return GameObject.Find (name).GetComponent<Text> ().text;
+	}
+
+	/// <summary>A pop-up of the scene, active or not.</summary>
+	public static GameObject Popup (string name)
+	{
+		return Scenes.Popups.Single (p => p.name == name);
+	}
+
+	public static string Walkable ()
+	{
+		return string.Join (" ", Host.Objects.Where (o => o.GetComponent<CheckTeleport> ()?.isActive == true).Select (o => o.name));
+	}
+
+	public static int CubesMoved ()
+	{
+		return Scenes.CubesAtStart.Count (c => Vector3.Distance (c.Key.transform.position, c.Value) > 0.1f);
+	}
+}
