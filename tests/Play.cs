@@ -74,6 +74,11 @@ static class Play
 		return string.Join (" ", Host.Objects.Where (o => o.GetComponent<CheckTeleport> ()?.isActive == true).Select (o => o.name));
 	}
 
+	public static bool Near (Vector3 a, Vector3 b)
+	{
+		return Vector3.Distance (a, b) < 0.01f;
+	}
+
 	public static int CubesMoved ()
 	{
 		return Scenes.CubesAtStart.Count (c => Vector3.Distance (c.Key.transform.position, c.Value) > 0.1f);
