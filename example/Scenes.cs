@@ -81,7 +81,10 @@ public static class Scenes
 		cloud.AddComponent<CloudScript> ().cloudColl = cloud.transform.GetChild (0).gameObject;
 	}
 
-	/// <summary>Level1_1 to Level3_2: GameManager turns the planes and drops gems; an obstacle stands on tile 1.</summary>
+	/// <summary>
+	/// Level1_1 to Level3_2: GameManager turns the planes and drops gems; an obstacle stands on tile 1. The
+	/// camera's CubeRotation, which AutoPlayerMovement switches off at the goal, is off: no swipes here.
+	/// </summary>
 	static void Auto ()
 	{
 		Clear ();

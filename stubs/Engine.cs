@@ -99,14 +99,12 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Looks straight down on the board: screen x is world x, screen y is world z, orthographicSize is half the screen's height in world units.</summary>
+	/// <summary>Looks straight down on the board: screen x is world x, screen y is world z, 100 pixels a unit.</summary>
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 9.6f;
+		const float PixelsPerUnit = 100f;
 
 		public static Camera main { get { return GameObject.FindWithTag ("MainCamera")?.GetComponent<Camera> (); } }
-
-		float PixelsPerUnit { get { return Screen.height / (2f * orthographicSize); } }
 
 		public Ray ScreenPointToRay (Vector3 position)
 		{

@@ -218,8 +218,6 @@ namespace UnityEngine
 			set { localRotation = up == null ? value : Quaternion.Inverse (up.rotation) * value; }
 		}
 
-		public int childCount { get { return children.Count; } }
-
 		public int GetChildCount ()
 		{
 			return children.Count;
