@@ -152,14 +152,13 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = new Vector3 (1f, 1f, 1f);
 
 		/// <summary>The world-aligned box around the turned box.</summary>
 		internal void Bounds (out Vector3 min, out Vector3 max)
 		{
 			Quaternion r = transform.rotation;
-			Vector3 c = transform.position + r * center, h = size * 0.5f;
+			Vector3 c = transform.position, h = size * 0.5f;
 			Vector3 a = r * new Vector3 (h.x, 0f, 0f), b = r * new Vector3 (0f, h.y, 0f), d = r * new Vector3 (0f, 0f, h.z);
 			var extent = new Vector3 (Math.Abs (a.x) + Math.Abs (b.x) + Math.Abs (d.x), Math.Abs (a.y) + Math.Abs (b.y) + Math.Abs (d.y), Math.Abs (a.z) + Math.Abs (b.z) + Math.Abs (d.z));
 			min = c - extent;
