@@ -1,7 +1,8 @@
 // The example's scenes, built in code in place of the engine's scene files: the smallest that lets each
 // job run. A board N wide is an N x N x N block of cubes (tag "Cube") whose outer faces carry the walkable
 // layer 15 or not, fixed "Top" sensors named 1 to N*N above its top layer (tiles numbered row by row from
-// x 10, rows along x), and 2N planes named 1 to 2N (rows, then columns) that turn a slice of cubes.
+// x 10, rows along x) on layer 8, the one that taps look for (lm 256), and 2N planes named 1 to 2N (rows,
+// then columns) that turn a slice of cubes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -167,6 +168,7 @@ public static class Scenes
 			GameObject top = Make (t.ToString (), Tile (n, t, 0.6f));
 			Box (top, 0.9f, 0.2f, 0.9f);
 			top.tag = t == 7 ? "Objective" : "Top";
+			top.layer = 8;
 		}
 		Eye (n);
 		GameObject manager = Make ("Manager", Vector3.zero);
@@ -177,7 +179,8 @@ public static class Scenes
 			hints.Taps[i] = Popup ("Tap" + (i + 1));
 		var movement = Character ("Player", Tile (n, 3, 1f), 1).AddComponent<Tutorial2PlayerMovement> ();
 		movement.tmgr = hints;
-		movement.lm = 256;
+		// Taps reach the tiles, and stop at the obstacle on layer 15.
+		movement.lm = 256 | 1 << 15;
 		movement.tapAnim = Host.Prefab ("TapAnim");
 		movement.MovesTxt = Label ("MovesTxt", "0");
 		movement.arc = sounds;
@@ -268,6 +271,7 @@ public static class Scenes
 			GameObject top = Make (t.ToString (), Tile (n, t, 0.6f));
 			Box (top, 0.9f, 0.2f, 0.9f);
 			top.tag = t == goal ? "Objective" : "Top";
+			top.layer = 8;
 			if (t != goal)
 				top.AddComponent<CheckTeleport> ();
 		}

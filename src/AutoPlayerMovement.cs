@@ -96,7 +96,7 @@ public class AutoPlayerMovement : MonoBehaviour
 	void OnEnable()
 	{
         // Counters are loaded here and kept in fields, then written back as they change.
-        recordCounter = PlayerPrefs.GetInt ("RecordCounter");
+        recordCounter = PlayerPrefs.GetInt (PlayerPrefs.GetInt ("isColorMode") > 0 ? "ColorCounter" : "RecordCounter");
         timeCounter = PlayerPrefs.GetInt ("TimeCounter");
         levelsCompleted = PlayerPrefs.GetInt ("LevelsCompleted");
 
@@ -129,13 +129,13 @@ public class AutoPlayerMovement : MonoBehaviour
 
     
 
-    void Update()  // The maze algorithm is fairly simple. We go ahead and find the magnitude of the cube until it reaches the end.
+    void Update()  // The maze algorithm is fairly simple. We go ahead and move the cube until it reaches the end.
 	{   
         if (hasReached)
             transform.Translate (Vector3.up * 0.05f);
         if (isGameOver == false)
         {
-            if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject()) // Check if cube is touched and not when popup is active
+            if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1)) // Check if cube is touched and not when popup is active
 			{
                 // Only reacts while checkTouch is false; EnableFlag sets it true when a move is
                 // accepted and the arrival branch clears it, so a tap made while the character is
@@ -144,13 +144,9 @@ public class AutoPlayerMovement : MonoBehaviour
 				{
                     RaycastHit hit;
 
-					// The ray always uses the first touch, even when the press came from the mouse
-					// branch of the test above, so Input.GetTouch(0) must have a touch to read.
-					Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);  // cast a ray towards the touch point
+					Ray ray = Camera.main.ScreenPointToRay(Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition);  // cast a ray towards the touch point
 				
-					// This overload takes lm as the maximum distance, so the LayerMask is
-					// converted to a float and is not used as a layer filter.
-					if (Physics.Raycast(ray,out hit,lm))
+					if (Physics.Raycast(ray,out hit,Mathf.Infinity,lm))
 					{
                         if (hit.collider.gameObject.tag == "Top") // Check the collisions on these edges
                         {
@@ -269,8 +265,7 @@ public class AutoPlayerMovement : MonoBehaviour
 
             
                         // The objective uses the same neighbour rules as tiles but skips the
-                        // isActive check, and it has no first-tile-of-row branch, so from a first
-                        // tile of a row, -1 is also allowed here.
+                        // isActive check.
                         if (hit.collider.gameObject.tag == "Objective") // Check the collisions at objective
                         {
                             string hitName = hit.collider.gameObject.name;
@@ -285,10 +280,9 @@ public class AutoPlayerMovement : MonoBehaviour
                                 
                                 {  // The tiles we can move through or the possible rotations we can take
 								
-                                    // isGameOver is set at once, which blocks all further input,
-                                    // even if EnableFlag later refuses the move because canMove is
-                                    // true. In that case flag never turns on and the level does
-                                    // not finish.
+                                    // isGameOver is set at once, which blocks all further input;
+                                    // EnableFlag clears it again if it refuses the move because
+                                    // canMove is true.
                                     isGameOver = true;
 								
                                     StartCoroutine(EnableFlag(hitInt, hit.collider.gameObject));
@@ -309,7 +303,7 @@ public class AutoPlayerMovement : MonoBehaviour
                             }
                             else
                             {
-                                if (hitInt == currentIndex - 1 || hitInt == currentIndex + 1 || hitInt == currentIndex + val || hitInt == currentIndex - val)
+                                if ((hitInt == currentIndex - 1 && currentIndex % (level + 2) != 1) || hitInt == currentIndex + 1 || hitInt == currentIndex + val || hitInt == currentIndex - val)
 						
                                 {  // The tiles we can move through or the possible rotations we can take
 								
@@ -342,9 +336,7 @@ public class AutoPlayerMovement : MonoBehaviour
 
 		if(flag == true)
 		{
-            // Compares only the distance of each point from the origin, not the positions
-            // themselves, so a point at the same distance from the origin also counts as arrived.
-            if (!Mathf.Approximately (gameObject.transform.position.magnitude, endPoint.magnitude)) {
+            if (gameObject.transform.position != endPoint) {
 			// The step is 1 / (duration × distance), so it grows as the character gets closer.
 			// With duration 20, a gap of 1 gives 5% of the gap per frame, and once the gap is
 			// below 0.05 the factor is over 1 and Lerp clamps it, snapping the character onto
@@ -363,7 +355,7 @@ public class AutoPlayerMovement : MonoBehaviour
 		
 		if(flag == true)
 		{
-            if (Mathf.Approximately (gameObject.transform.position.magnitude, endPoint.magnitude)) {
+            if (gameObject.transform.position == endPoint) {
 				flag = false;
 				mycharacter.Play ("idle");
 				StartCoroutine (EnableVibrate ());
@@ -508,9 +500,6 @@ public class AutoPlayerMovement : MonoBehaviour
                         ChromeGameComplete.transform.GetChild (0).GetComponent<Animator> ().Play ("FadeIn");
                     }
                     recordCounter ++;
-                    // This saves under "ColorCounter" while OnEnable loads recordCounter from
-                    // "RecordCounter", so the count for colour mode is shared with the normal mode
-                    // for this session but written to a different key.
                     PlayerPrefs.SetInt ("ColorCounter", recordCounter);
                     recordText.text = string.Empty + PlayerPrefs.GetInt ("Moves");
                     PlayerPrefs.SetInt ("ColorRecord" + PlayerPrefs.GetInt ("Levels"), PlayerPrefs.GetInt ("Moves"));
@@ -717,7 +706,7 @@ public class AutoPlayerMovement : MonoBehaviour
     /// <summary>
     /// The move is counted, and CurrentIndex moved, only if the level group's manager allows it
     /// (canMove false). The manager is chosen from the level number: 1–6, 7–12, 13–18 and 19–24.
-    /// Otherwise the tap only turned the character.
+    /// Otherwise the tap only turned the character, and a tap on the objective does not end the game.
     /// </summary>
     IEnumerator EnableFlag(int index, GameObject hitObj)
 	{
@@ -782,6 +771,10 @@ public class AutoPlayerMovement : MonoBehaviour
             checkTouch = true;
             GameObject clone = (GameObject)Instantiate (tapAnim, hitObj.transform.position + Offset, hitObj.transform.rotation);
             Destroy (clone, 1);
+        }
+
+        if (flag == false) {
+            isGameOver = false;
         }
 	}
 

@@ -123,9 +123,8 @@ public class GPGDemo : MonoBehaviour {
 				leaderboard = "YOUR_LEADERBOARD_ID_24";
 				break;
 			}
+			((PlayGamesPlatform)Social.Active).ShowLeaderboardUI (leaderboard);
 		}
-
-		((PlayGamesPlatform)Social.Active).ShowLeaderboardUI (leaderboard);
 	
 	}
 

@@ -91,8 +91,8 @@ public class HotseatPlayerMovement : MonoBehaviour {
 				if ((!checkTouch && Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) || (!checkTouch && Input.GetMouseButtonDown(0)))
 				{
 						RaycastHit hit;
-						var ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-						if (Physics.Raycast (ray, out hit, lm)) {
+						var ray = Camera.main.ScreenPointToRay(Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition);
+						if (Physics.Raycast (ray, out hit, Mathf.Infinity, lm)) {
 
 							if (hit.collider.gameObject.tag == "Top") {
 
@@ -153,8 +153,8 @@ public class HotseatPlayerMovement : MonoBehaviour {
 									}
 								} else {
 									// Away from that column, all four neighbours (±1 and ±val) are
-									// allowed.
-									if (OBJ == currentIndex - 1 || OBJ == currentIndex + 1 || OBJ == currentIndex + val || OBJ == currentIndex - val) {
+									// allowed, but not -1 from a row's first tile.
+									if ((OBJ == currentIndex - 1 && currentIndex % (level + 2) != 1) || OBJ == currentIndex + 1 || OBJ == currentIndex + val || OBJ == currentIndex - val) {
 									
 										if (hit.collider.gameObject.GetComponent<CheckTeleport> ().isActive) {
 
@@ -225,7 +225,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 									} else {
 									}
 								} else {
-									if (OBJ == currentIndex - 1 || OBJ == currentIndex + 1 || OBJ == currentIndex + val || OBJ == currentIndex - val) {
+									if ((OBJ == currentIndex - 1 && currentIndex % (level + 2) != 1) || OBJ == currentIndex + 1 || OBJ == currentIndex + val || OBJ == currentIndex - val) {
 
 										arc.PlayOneShot (ButtonClick);
 										isGameOver = true;
@@ -254,9 +254,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 			if (flag)
 			{
 	
-				// Arrival is judged by comparing vector magnitudes, not positions, within
-				// Mathf.Approximately's tolerance.
-				if (!Mathf.Approximately (this.gameObject.transform.position.magnitude, (endPoint.magnitude)))
+				if (this.gameObject.transform.position != endPoint)
 				{
 					// Each frame covers 1/(duration × remaining distance) of the gap, so the step
 					// grows as the piece closes in. With duration 20 and 2 units left, it moves
@@ -268,7 +266,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 			}
 			if (flag)
 			{
-				if (Mathf.Approximately (this.gameObject.transform.position.magnitude, endPoint.magnitude))
+				if (this.gameObject.transform.position == endPoint)
 				{
 					flag = false;
 					mycharacter.Play ("idle");

@@ -117,7 +117,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                 Ray ray = Camera.main.ScreenPointToRay(pointerPosition);
                 RaycastHit hit;
 
-                if (Physics.Raycast(ray, out hit, (float)lm))
+                if (Physics.Raycast(ray, out hit, Mathf.Infinity, lm))
                 {
                     if (hit.collider.gameObject.tag == "Top")
                     {
@@ -129,18 +129,18 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                         print("curIndex" + curIndex);
 
                         // For levels 1 to 5, level + 2 equals val (level 1: 3), so this picks
-                        // indices that are multiples of the row width. For those tiles the +1 and
-                        // +(val + 1) offsets are not accepted.
+                        // indices that are multiples of the row width. For those tiles the offsets
+                        // to the right, +1, +(val + 1) and -(val - 1), are not accepted; nor are
+                        // those to the left, -1, -(val + 1) and +(val - 1), from a row's first tile.
                         if (curIndex % (level + 2) == 0)
                         {
                             // Targets are offsets from curIndex. With val 3 and curIndex 6 they
-                            // are 5, 9, 3, 8, 4 and 2.
+                            // are 5, 9, 3, 8 and 2.
                             if (
                                 hitIndex == curIndex - 1 ||
                                 hitIndex == curIndex + val ||
                                 hitIndex == curIndex - val ||
                                 hitIndex == curIndex + (val - 1) ||
-                                hitIndex == curIndex - (val - 1) ||
                                 hitIndex == curIndex - (val + 1)
                             )
                             {
@@ -181,14 +181,14 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                         else
                         {
                             if (
-                                hitIndex == curIndex - 1 ||
+                                (hitIndex == curIndex - 1 && curIndex % (level + 2) != 1) ||
                                 hitIndex == curIndex + 1 ||
                                 hitIndex == curIndex + val ||
                                 hitIndex == curIndex - val ||
-                                hitIndex == curIndex + (val - 1) ||
+                                (hitIndex == curIndex + (val - 1) && curIndex % (level + 2) != 1) ||
                                 hitIndex == curIndex - (val - 1) ||
                                 hitIndex == curIndex + (val + 1) ||
-                                hitIndex == curIndex - (val + 1)
+                                (hitIndex == curIndex - (val + 1) && curIndex % (level + 2) != 1)
                             )
                             {
 
@@ -272,7 +272,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                         else
                         {
                             if (
-                                hitIndex == curIndex - 1 ||
+                                (hitIndex == curIndex - 1 && curIndex % (level + 2) != 1) ||
                                 hitIndex == curIndex + 1 ||
                                 hitIndex == curIndex + val ||
                                 hitIndex == curIndex - val
@@ -316,8 +316,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
         }
         if (flag)
         {
-            // Arrival is tested on the lengths of the two positions, not on their distance apart.
-            if (!Mathf.Approximately(gameObject.transform.position.magnitude, endPoint.magnitude))
+            if (gameObject.transform.position != endPoint)
             {
                 // The weight is 1 / (duration × distance). With duration 20, 2 units away gives
                 // 0.025, and within 0.05 units it reaches 1 so Lerp snaps to endPoint. The step
@@ -367,7 +366,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
         }
 
         // Runs only once isHit is set by the first arrival. A held ray that hits anything other
-        // than layer 15 restarts the 2 s hold timer.
+        // than layer 15 restarts the 2 s hold timer, and so does letting go.
         if (Input.GetMouseButton(0) && isHit)
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -382,6 +381,11 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                 timer = 2f;
                 isTapped = false;
             }
+        }
+        else
+        {
+            timer = 2f;
+            isTapped = false;
         }
     }
 

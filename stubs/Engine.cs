@@ -57,31 +57,32 @@ namespace UnityEngine
 
 	public struct Touch
 	{
+		public int fingerId;
 		public TouchPhase phase;
 		public Vector2 position;
 	}
 
-	/// <summary>A phone's input: one touch at a time, which also drives the mouse button and position.</summary>
+	/// <summary>A phone's input: one touch at a time, which also drives the mouse button and position. Without Host.TouchScreen the press is the mouse's alone.</summary>
 	public static class Input
 	{
-		public static int touchCount { get { return Host.touch == null ? 0 : 1; } }
+		public static int touchCount { get { return Host.touch == null || !Host.TouchScreen ? 0 : 1; } }
 		public static Vector3 mousePosition { get { return Host.pointer; } }
 
 		public static Touch GetTouch (int index)
 		{
-			if (Host.touch == null || index != 0)
+			if (index >= touchCount)
 				throw new ArgumentException ("Index out of bounds.");
 			return Host.touch.Value;
 		}
 
 		public static bool GetMouseButtonDown (int button)
 		{
-			return touchCount > 0 && Host.touch.Value.phase == TouchPhase.Began;
+			return Host.touch != null && Host.touch.Value.phase == TouchPhase.Began;
 		}
 
 		public static bool GetMouseButton (int button)
 		{
-			return touchCount > 0 && Host.touch.Value.phase != TouchPhase.Ended;
+			return Host.touch != null && Host.touch.Value.phase != TouchPhase.Ended;
 		}
 	}
 
@@ -190,12 +191,13 @@ namespace UnityEngine
 		/// <summary>The nearest box that is not a trigger.</summary>
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo)
 		{
-			return Host.Raycast (ray, out hitInfo, float.PositiveInfinity);
+			return Host.Raycast (ray, out hitInfo, float.PositiveInfinity, -1);
 		}
 
-		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance)
+		/// <summary>Only boxes on the layers of layerMask.</summary>
+		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
-			return Host.Raycast (ray, out hitInfo, maxDistance);
+			return Host.Raycast (ray, out hitInfo, maxDistance, layerMask);
 		}
 	}
 
@@ -280,7 +282,7 @@ namespace UnityEngine.EventSystems
 		public static EventSystem current { get; } = new EventSystem ();
 
 		/// <summary>No UI element lies over the board here.</summary>
-		public bool IsPointerOverGameObject ()
+		public bool IsPointerOverGameObject (int pointerId)
 		{
 			return false;
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's math types: vectors, rotations, colours, rectangles and random numbers,
-// with the engine's documented meaning (Euler order z, x, then y; Lerp clamped; Approximately's tolerance).
+// with the engine's documented meaning (Euler order z, x, then y; Lerp clamped; vectors equal within 1e-5).
 using System;
 
 namespace UnityEngine
@@ -44,6 +44,11 @@ namespace UnityEngine
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
+		/// <summary>Equal when less than 1e-5 apart.</summary>
+		public static bool operator == (Vector3 a, Vector3 b) { return (a - b).magnitude < 1E-05f; }
+		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
+		public override bool Equals (object other) { return other is Vector3 v && x == v.x && y == v.y && z == v.z; }
+		public override int GetHashCode () { return HashCode.Combine (x, y, z); }
 
 		public static Vector3 Cross (Vector3 a, Vector3 b)
 		{
@@ -175,10 +180,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static bool Approximately (float a, float b)
-		{
-			return Math.Abs (b - a) < Math.Max (1E-06f * Math.Max (Math.Abs (a), Math.Abs (b)), float.Epsilon * 8f);
-		}
+		public const float Infinity = float.PositiveInfinity;
 
 		public static float Abs (float f)
 		{

@@ -33,6 +33,27 @@ public class HotseatTests
 	}
 
 	[Fact]
+	public void WithAMouseRedStepsDownButNotAcrossTheEndOfARow ()
+	{
+		Level (1, 3);
+		Host.TouchScreen = false;
+		Do ("tap 4", "wait 1", "tap 7", "wait 1", "tap 6", "wait 1");
+		Assert.Equal ((7, 1), (Pref ("ACurrentIndex"), Pref ("Moves")));
+	}
+
+	[Fact]
+	public void OnABoardCentredOnTheOriginRedWalksAllTheWayOntoWhitesTile ()
+	{
+		Level (7, 3);
+		Centre ();
+		Do ("tap 2", "wait 1", "tap 3", "wait 1");
+		Assert.True (On ("RED", "3"));
+		Do ("tap 4", "wait 1");
+		Assert.Equal (4, Pref ("ACurrentIndex"));
+		Assert.True (On ("RED", "4"));
+	}
+
+	[Fact]
 	public void RedReachingTheGoalWins ()
 	{
 		Level (1, 3);

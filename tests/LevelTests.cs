@@ -16,6 +16,30 @@ public class LevelTests
 		Assert.Equal ((2, 1, "1"), (Pref ("CurrentIndex"), Pref ("Moves"), Text ("MovesTxt")));
 		Assert.True (Near (new Vector3 (11f, 1f, 0f), GameObject.Find ("Player").transform.position));
 		Assert.Equal ("idle", GameObject.Find ("Character").GetComponent<Animator> ().state);
+		Host.TouchScreen = false;
+		Do ("tap 1", "wait 1");
+		Assert.Equal ((1, 2), (Pref ("CurrentIndex"), Pref ("Moves")));
+	}
+
+	[Fact]
+	public void OnABoardCentredOnTheOriginAStepWalksAllTheWay ()
+	{
+		Level (7);
+		Centre ();
+		Do ("tap 3", "wait 1", "tap 2", "wait 1");
+		Assert.Equal (2, Pref ("CurrentIndex"));
+		Assert.True (On ("Player", "2"));
+	}
+
+	[Fact]
+	public void AGoalTapRefusedWhileAPlaneTurnsCanBeMadeAgain ()
+	{
+		Level (1);
+		Do ("tap 2", "wait 1", "tap 1", "wait 1", "tap 4", "wait 1", "swipe 2 right", "tap 7", "wait 1.5");
+		Assert.Equal (4, Pref ("CurrentIndex"));
+		Do ("tap 7", "wait 3");
+		Assert.Equal ((7, 4), (Pref ("CurrentIndex"), Pref ("Moves")));
+		Assert.True (Popup ("RecordPopup").activeSelf);
 	}
 
 	[Theory]

@@ -82,7 +82,7 @@ public class MenuTests
 		GooglePlayGames.PlayGamesPlatform.SignInSucceeds = false;
 		Do ("press GPG LogIn");
 		Assert.Equal (0, Pref ("LoginSuccess"));
-		Do ("press GPG OnShowAchievement");
+		Assert.DoesNotContain ("PlayGames: leaderboard", Log ("press GPG OnShowLeaderBoard", "press GPG OnShowAchievement"));
 		Assert.True (Popup ("NotSignedIn").activeSelf);
 		Do ("press GPG SignOkClick", "wait 0.9");
 		Assert.True (Popup ("NotSignedIn").activeSelf);

@@ -23,6 +23,7 @@ static class Play
 		Time.timeScale = 1f;
 		UnityEngine.Random.InitState (seed);
 		PlayGamesPlatform.SignInSucceeds = true;
+		Host.TouchScreen = true;
 		Host.Load (scene);
 	}
 
@@ -51,6 +52,21 @@ static class Play
 			Console.SetOut (console);
 		}
 		return log.ToString ();
+	}
+
+	/// <summary>Moves the scene so that the middle of its board, N = CurrentLevel + 2 wide, stands on the origin.</summary>
+	public static void Centre ()
+	{
+		float middle = (Pref ("CurrentLevel") + 1) / 2f;
+		foreach (GameObject o in Host.Objects.Where (o => o.transform.parent == null))
+			o.transform.position = o.transform.position - new Vector3 (10f + middle, 0f, middle);
+	}
+
+	/// <summary>Whether the named piece stands on the named tile.</summary>
+	public static bool On (string piece, string tile)
+	{
+		Vector3 at = GameObject.Find (tile).transform.position;
+		return Near (new Vector3 (at.x, 1f, at.z), GameObject.Find (piece).transform.position);
 	}
 
 	public static int Pref (string key)

@@ -45,11 +45,27 @@ public class TutorialTests
 		Start ("Tutorial2");
 		Do ("hold Obstacle 2.5");
 		Assert.False (Popup ("ObsPopup").activeSelf);
-		Do ("tap 5", "wait 1.5", "hold Obstacle 1.5", "hold 2 0.1", "hold Obstacle 1.5");
+		Do ("tap 5", "wait 1.5", "hold Obstacle 1.5", "wait 1");
 		Assert.False (Popup ("ObsPopup").activeSelf);
-		Do ("hold Obstacle 0.6", "press Player OnNoClick");
+		Do ("hold Obstacle 1.5", "hold 2 0.1", "hold Obstacle 1.5");
+		Assert.False (Popup ("ObsPopup").activeSelf);
+		Do ("hold Obstacle 2.1");
+		Assert.True (Popup ("ObsPopup").activeSelf);
+		Do ("press Player OnNoClick");
 		Assert.True (GameObject.Find ("Obstacle").activeInHierarchy);
 		Assert.False (Popup ("ObsPopup").activeSelf);
 		Assert.Equal (1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void OnABoardCentredOnTheOriginStepsWalkAllTheWayButNotAcrossTheEndOfARow ()
+	{
+		Start ("Tutorial2");
+		Centre ();
+		Do ("tap 1", "wait 1.5");
+		Assert.Equal (3, Pref ("CurrentIndex"));
+		Do ("tap 2", "wait 1.5", "tap 4", "wait 1.5", "tap 3", "wait 1.5");
+		Assert.Equal (4, Pref ("CurrentIndex"));
+		Assert.True (On ("Player", "4"));
 	}
 }
