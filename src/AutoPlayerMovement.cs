@@ -185,9 +185,6 @@ public class AutoPlayerMovement : MonoBehaviour
                                         endPoint = hit.collider.gameObject.transform.position;
                                         endPoint.y = yAxis;
                                         targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
-                                        // The value is never read; the facing comes from the
-                                        // LookAt below.
-                                        Quaternion rotation = Quaternion.LookRotation(hit.point);
                                         targetPosition.y = 0f;
                                         transform.LookAt(hit.collider.gameObject.transform.position);
                                         // Keeps only the y and w parts of the look rotation so the
@@ -219,7 +216,6 @@ public class AutoPlayerMovement : MonoBehaviour
                                         endPoint = hit.collider.gameObject.transform.position;
                                         endPoint.y = yAxis;
                                         targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
-                                        Quaternion rotation = Quaternion.LookRotation(hit.point);
                                         targetPosition.y = 0f;
                                         transform.LookAt(hit.collider.gameObject.transform.position);
                                         targetRotation = new Quaternion(0f, transform.rotation.y, 0f, transform.rotation.w);
@@ -247,7 +243,6 @@ public class AutoPlayerMovement : MonoBehaviour
                                         endPoint = hit.collider.gameObject.transform.position;
                                         endPoint.y = yAxis;
                                         targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
-                                        Quaternion rotation = Quaternion.LookRotation(hit.point);
                                         targetPosition.y = 0f;
                                         transform.LookAt(hit.collider.gameObject.transform.position);
                                         targetRotation = new Quaternion(0f, transform.rotation.y, 0f, transform.rotation.w);
@@ -290,7 +285,6 @@ public class AutoPlayerMovement : MonoBehaviour
                                     endPoint = hit.collider.gameObject.transform.position;
                                     endPoint.y = yAxis;
                                     targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
-                                    Quaternion rotation = Quaternion.LookRotation(hit.point);
                                     targetPosition.y = 0f;
                                     transform.LookAt(hit.collider.gameObject.transform.position);
                                     targetRotation = new Quaternion(0f, transform.rotation.y, 0f, transform.rotation.w);
@@ -314,7 +308,6 @@ public class AutoPlayerMovement : MonoBehaviour
                                     endPoint = hit.collider.gameObject.transform.position;
                                     endPoint.y = yAxis;
                                     targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
-                                    Quaternion rotation = Quaternion.LookRotation(hit.point);
                                     targetPosition.y = 0f;
                                     transform.LookAt(hit.collider.gameObject.transform.position);
                                     targetRotation = new Quaternion(0f, transform.rotation.y, 0f, transform.rotation.w);
@@ -727,7 +720,7 @@ public class AutoPlayerMovement : MonoBehaviour
             checkTouch = true;
             // Levels 1–6 place the tap effect right on the tile; the later groups raise it by
             // Offset. The effect is destroyed after 1 s.
-            GameObject clone = (GameObject)Instantiate (tapAnim, hitObj.transform.position, hitObj.transform.rotation);
+            GameObject clone = Instantiate (tapAnim, hitObj.transform.position, hitObj.transform.rotation);
             Destroy (clone, 1);
         }
 
@@ -741,7 +734,7 @@ public class AutoPlayerMovement : MonoBehaviour
             }
             flag = true;
             checkTouch = true;
-            GameObject clone = (GameObject)Instantiate (tapAnim, hitObj.transform.position + Offset, hitObj.transform.rotation);
+            GameObject clone = Instantiate (tapAnim, hitObj.transform.position + Offset, hitObj.transform.rotation);
             Destroy (clone, 1);
         }
 
@@ -755,7 +748,7 @@ public class AutoPlayerMovement : MonoBehaviour
             }
             flag = true;
             checkTouch = true;
-            GameObject clone = (GameObject)Instantiate (tapAnim, hitObj.transform.position + Offset, hitObj.transform.rotation);
+            GameObject clone = Instantiate (tapAnim, hitObj.transform.position + Offset, hitObj.transform.rotation);
             Destroy (clone, 1);
         }
 
@@ -769,7 +762,7 @@ public class AutoPlayerMovement : MonoBehaviour
             }
             flag = true;
             checkTouch = true;
-            GameObject clone = (GameObject)Instantiate (tapAnim, hitObj.transform.position + Offset, hitObj.transform.rotation);
+            GameObject clone = Instantiate (tapAnim, hitObj.transform.position + Offset, hitObj.transform.rotation);
             Destroy (clone, 1);
         }
 

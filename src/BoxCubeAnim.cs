@@ -95,7 +95,7 @@ public class BoxCubeAnim : MonoBehaviour {
 
 		// Disabling and untagging keeps this plane from collecting cubes again.
 		gameObject.GetComponent<BoxCubeAnim> ().enabled = false;
-		gameObject.gameObject.tag = "Untagged";
+		gameObject.tag = "Untagged";
 		gameObject.SetActive (false);
 	}
 

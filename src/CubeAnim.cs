@@ -87,7 +87,7 @@ public class CubeAnim : MonoBehaviour {
 				}
 
 		gameObject.GetComponent<CubeAnim> ().enabled = false;
-		gameObject.gameObject.tag = "Untagged";
+		gameObject.tag = "Untagged";
 		gameObject.SetActive (false);
 	}
 

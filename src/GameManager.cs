@@ -72,7 +72,7 @@ public class GameManager : MonoBehaviour {
 			if(rand != (curIndex-1) && rand != 6){
 				isUnique = true;
 				if(GameObject.FindGameObjectWithTag("Gem") == null){
-					GameObject go = Instantiate(Gem, TopObj[rand].transform.position + offset , Quaternion.identity) as GameObject;
+					Instantiate(Gem, TopObj[rand].transform.position + offset , Quaternion.identity);
 				}
 			}
 		}

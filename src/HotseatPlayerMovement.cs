@@ -326,7 +326,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 
 			flag = true;
 			checkTouch = true;
-			GameObject clone = (GameObject)Instantiate (tapAnim, hitObj.transform.position, hitObj.transform.rotation);
+			GameObject clone = Instantiate (tapAnim, hitObj.transform.position, hitObj.transform.rotation);
 			Destroy (clone, 1);
 		}
 	}

@@ -157,7 +157,6 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 // tile's.
                                 endPoint.y = yAxis;
                                 targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
-                                Quaternion a = Quaternion.LookRotation(hit.point);
                                 targetPosition.y = 0;
 
                                 transform.LookAt(hit.collider.gameObject.transform.position);
@@ -173,7 +172,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 // target tile during the move.
                                 PlayerPrefs.SetInt("CurrentIndex", hitIndex);
 
-                                var clone = (GameObject)Instantiate(tapAnim, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation);
+                                var clone = Instantiate(tapAnim, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation);
                                 // The tap effect removes itself after 1 s.
                                 Destroy(clone, 1f);
                             }
@@ -201,7 +200,6 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 endPoint = hit.collider.gameObject.transform.position;
                                 endPoint.y = yAxis;
                                 targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
-                                Quaternion a = Quaternion.LookRotation(hit.point);
                                 targetPosition.y = 0;
 
                                 transform.LookAt(hit.collider.gameObject.transform.position);
@@ -211,7 +209,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 gameObject.GetComponent<AudioSource>().enabled = true;
                                 PlayerPrefs.SetInt("CurrentIndex", hitIndex);
 
-                                var clone = (GameObject)Instantiate(tapAnim, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation);
+                                var clone = Instantiate(tapAnim, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation);
                                 Destroy(clone, 1f);
                             }
                         }
@@ -255,7 +253,6 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 endPoint = hit.collider.gameObject.transform.position;
                                 endPoint.y = yAxis;
                                 targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
-                                Quaternion a = Quaternion.LookRotation(hit.point);
                                 targetPosition.y = 0;
 
                                 transform.LookAt(hit.collider.gameObject.transform.position);
@@ -265,7 +262,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 gameObject.GetComponent<AudioSource>().enabled = true;
                                 PlayerPrefs.SetInt("CurrentIndex", hitIndex);
 
-                                var clone = (GameObject)Instantiate(tapAnim, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation);
+                                var clone = Instantiate(tapAnim, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation);
                                 Destroy(clone, 1f);
                             }
                         }
@@ -291,7 +288,6 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 endPoint = hit.collider.gameObject.transform.position;
                                 endPoint.y = yAxis;
                                 targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
-                                Quaternion a = Quaternion.LookRotation(hit.point);
                                 targetPosition.y = 0;
 
                                 transform.LookAt(hit.collider.gameObject.transform.position);
@@ -301,7 +297,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 gameObject.GetComponent<AudioSource>().enabled = true;
                                 PlayerPrefs.SetInt("CurrentIndex", hitIndex);
 
-                                var clone = (GameObject)Instantiate(tapAnim, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation);
+                                var clone = Instantiate(tapAnim, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.rotation);
                                 Destroy(clone, 1f);
 
                             }
