@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class AutoPlayerMovement : MonoBehaviour
 {
  
-    private bool flag;
+    private bool isWalking;
     private Vector3 endPoint;  // The position of the maze end where the Cube will head towards
 	private Vector3 moveDirection = Vector3.zero;
     private Vector3 targetPosition;
@@ -137,7 +137,7 @@ public class AutoPlayerMovement : MonoBehaviour
         {
             if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1)) // Check if cube is touched and not when popup is active
 			{
-                // Only reacts while checkTouch is false; EnableFlag sets it true when a move is
+                // Only reacts while checkTouch is false; StartWalk sets it true when a move is
                 // accepted and the arrival branch clears it, so a tap made while the character is
                 // still walking is ignored.
                 if ((checkTouch == false && Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || (checkTouch == false && Input.GetMouseButtonDown(0))) // Check mouse or the touch to find out in which tile to move
@@ -175,12 +175,12 @@ public class AutoPlayerMovement : MonoBehaviour
                                     // Tapping an inactive neighbour does nothing and is not
                                     // counted as a move.
                                     if (hit.collider.gameObject.GetComponent<CheckTeleport>().isActive == true)
-                                    {  // check if the tile is enabled and set the flag to true
+                                    {  // check if the tile is enabled and start the walk
 
                                         // Runs before the facing is set, but the move is counted
-                                        // and flag raised only after 0.1 s, so the character turns
-                                        // first and starts walking a little later.
-                                        StartCoroutine(EnableFlag(hitInt, hit.collider.gameObject));
+                                        // and the walk started only after 0.1 s, so the character
+                                        // turns first and starts walking a little later.
+                                        StartCoroutine(StartWalk(hitInt, hit.collider.gameObject));
 
                                         endPoint = hit.collider.gameObject.transform.position;
                                         endPoint.y = yAxis;
@@ -209,9 +209,9 @@ public class AutoPlayerMovement : MonoBehaviour
                                 {  // The tiles we can move through or the possible rotations we can take
 
                                     if (hit.collider.gameObject.GetComponent<CheckTeleport>().isActive == true)
-                                    {  // check if the tile is enabled and set the flag to true
+                                    {  // check if the tile is enabled and start the walk
 
-                                        StartCoroutine(EnableFlag(hitInt, hit.collider.gameObject));
+                                        StartCoroutine(StartWalk(hitInt, hit.collider.gameObject));
 
                                         endPoint = hit.collider.gameObject.transform.position;
                                         endPoint.y = yAxis;
@@ -236,9 +236,9 @@ public class AutoPlayerMovement : MonoBehaviour
                                 {  // The tiles we can move through or the possible rotations we can take
 
                                     if (hit.collider.gameObject.GetComponent<CheckTeleport>().isActive == true)
-                                    {  // check if the tile is enabled and set the flag to true
+                                    {  // check if the tile is enabled and start the walk
 
-                                        StartCoroutine(EnableFlag(hitInt, hit.collider.gameObject));
+                                        StartCoroutine(StartWalk(hitInt, hit.collider.gameObject));
 
                                         endPoint = hit.collider.gameObject.transform.position;
                                         endPoint.y = yAxis;
@@ -256,7 +256,7 @@ public class AutoPlayerMovement : MonoBehaviour
                                 }
                             }
 						}
-                        else{flag = false;}
+                        else{isWalking = false;}
 
             
                         // The objective uses the same neighbour rules as tiles but skips the
@@ -276,11 +276,11 @@ public class AutoPlayerMovement : MonoBehaviour
                                 {  // The tiles we can move through or the possible rotations we can take
 								
                                     // isGameOver is set at once, which blocks all further input;
-                                    // EnableFlag clears it again if it refuses the move because
+                                    // StartWalk clears it again if it refuses the move because
                                     // canMove is true.
                                     isGameOver = true;
 								
-                                    StartCoroutine(EnableFlag(hitInt, hit.collider.gameObject));
+                                    StartCoroutine(StartWalk(hitInt, hit.collider.gameObject));
 
                                     endPoint = hit.collider.gameObject.transform.position;
                                     endPoint.y = yAxis;
@@ -303,7 +303,7 @@ public class AutoPlayerMovement : MonoBehaviour
 								
                                     isGameOver = true;
 								
-                                    StartCoroutine(EnableFlag(hitInt, hit.collider.gameObject));
+                                    StartCoroutine(StartWalk(hitInt, hit.collider.gameObject));
 
                                     endPoint = hit.collider.gameObject.transform.position;
                                     endPoint.y = yAxis;
@@ -327,7 +327,7 @@ public class AutoPlayerMovement : MonoBehaviour
 			}
         }
 
-		if(flag == true)
+		if(isWalking == true)
 		{
             if (gameObject.transform.position != endPoint) {
 			// The step is 1 / (duration × distance), so it grows as the character gets closer.
@@ -346,10 +346,10 @@ public class AutoPlayerMovement : MonoBehaviour
 		}
 
 		
-		if(flag == true)
+		if(isWalking == true)
 		{
             if (gameObject.transform.position == endPoint) {
-				flag = false;
+				isWalking = false;
 				mycharacter.Play ("idle");
 				StartCoroutine (EnableVibrate ());
 				checkTouch = false;
@@ -365,8 +365,8 @@ public class AutoPlayerMovement : MonoBehaviour
                     arc.PlayOneShot (popUpSound);
                     gameObject.GetComponent<AudioSource> ().enabled = false;
                     Camera.main.GetComponent<CubeRotation> ().enabled = false;
-                    // Scoring is started once: flag is cleared just above, so this block cannot
-                    // run again.
+                    // Scoring is started once: isWalking is cleared just above, so this block
+                    // cannot run again.
                     StartCoroutine (Updatescore ());
 				} else {
 					if (PlayerPrefs.GetInt ("isColorMode") > 0) {
@@ -701,7 +701,7 @@ public class AutoPlayerMovement : MonoBehaviour
     /// (canMove false). The manager is chosen from the level number: 1–6, 7–12, 13–18 and 19–24.
     /// Otherwise the tap only turned the character, and a tap on the objective does not end the game.
     /// </summary>
-    IEnumerator EnableFlag(int index, GameObject hitObj)
+    IEnumerator StartWalk(int index, GameObject hitObj)
 	{
 		yield return new WaitForSeconds(0.1f);
         int lev = PlayerPrefs.GetInt ("Levels");
@@ -716,7 +716,7 @@ public class AutoPlayerMovement : MonoBehaviour
             if (PlayerPrefs.GetInt ("Sound") > 0) {
                 gameObject.GetComponent<AudioSource> ().enabled = true;
             }
-            flag = true;
+            isWalking = true;
             checkTouch = true;
             // Levels 1–6 place the tap effect right on the tile; the later groups raise it by
             // Offset. The effect is destroyed after 1 s.
@@ -732,7 +732,7 @@ public class AutoPlayerMovement : MonoBehaviour
             if (PlayerPrefs.GetInt ("Sound") > 0) {
                 gameObject.GetComponent<AudioSource> ().enabled = true;
             }
-            flag = true;
+            isWalking = true;
             checkTouch = true;
             GameObject clone = Instantiate (tapAnim, hitObj.transform.position + Offset, hitObj.transform.rotation);
             Destroy (clone, 1);
@@ -746,7 +746,7 @@ public class AutoPlayerMovement : MonoBehaviour
             if (PlayerPrefs.GetInt ("Sound") > 0) {
                 gameObject.GetComponent<AudioSource> ().enabled = true;
             }
-            flag = true;
+            isWalking = true;
             checkTouch = true;
             GameObject clone = Instantiate (tapAnim, hitObj.transform.position + Offset, hitObj.transform.rotation);
             Destroy (clone, 1);
@@ -760,19 +760,19 @@ public class AutoPlayerMovement : MonoBehaviour
             if (PlayerPrefs.GetInt ("Sound") > 0) {
                 gameObject.GetComponent<AudioSource> ().enabled = true;
             }
-            flag = true;
+            isWalking = true;
             checkTouch = true;
             GameObject clone = Instantiate (tapAnim, hitObj.transform.position + Offset, hitObj.transform.rotation);
             Destroy (clone, 1);
         }
 
-        if (flag == false) {
+        if (isWalking == false) {
             isGameOver = false;
         }
 	}
 
     /// <summary>
-    /// Turns off the character's AudioSource 0.2 s after arrival; EnableFlag turns it on again on
+    /// Turns off the character's AudioSource 0.2 s after arrival; StartWalk turns it on again on
     /// the next move only if "Sound" is above 0.
     /// </summary>
     IEnumerator EnableVibrate()

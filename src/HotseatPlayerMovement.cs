@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class HotseatPlayerMovement : MonoBehaviour {
 
-	private bool flag;
+	private bool isWalking;
 	Vector3 endPoint;
 	float yAxis;
 	Animator mycharacter;
@@ -132,7 +132,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 											MovesTxt.text = "" + moves;
 											PlayerPrefs.SetInt ("Moves", moves);
 							
-											StartCoroutine (EnableFlag (OBJ, hit.collider.gameObject));
+											StartCoroutine (StartWalk (OBJ, hit.collider.gameObject));
 											endPoint = hit.collider.gameObject.transform.position;
 											endPoint.y = yAxis;
 											targetPosition = new Vector3 (hit.point.x, hit.point.y, hit.point.z);
@@ -165,7 +165,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 											PlayerPrefs.SetInt ("Moves", moves);
 
 
-											StartCoroutine (EnableFlag (OBJ, hit.collider.gameObject));
+											StartCoroutine (StartWalk (OBJ, hit.collider.gameObject));
 											endPoint = hit.collider.gameObject.transform.position;
 											endPoint.y = yAxis;
 											targetPosition = new Vector3 (hit.point.x, hit.point.y, hit.point.z);
@@ -184,7 +184,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 								}
 
 							} else {
-								flag = false;
+								isWalking = false;
 							}
 
 							if (hit.collider.gameObject.tag == "Objective") {
@@ -212,7 +212,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 										moves--;
 										MovesTxt.text = "" + moves;
 										PlayerPrefs.SetInt ("Moves", moves);
-										StartCoroutine (EnableFlag (OBJ, hit.collider.gameObject));
+										StartCoroutine (StartWalk (OBJ, hit.collider.gameObject));
 										endPoint = hit.collider.gameObject.transform.position;
 										endPoint.y = yAxis;
 										targetPosition = new Vector3 (hit.point.x, hit.point.y, hit.point.z);
@@ -233,7 +233,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 										moves--;
 										MovesTxt.text = "" + moves;
 										PlayerPrefs.SetInt ("Moves", moves);
-										StartCoroutine (EnableFlag (OBJ, hit.collider.gameObject));
+										StartCoroutine (StartWalk (OBJ, hit.collider.gameObject));
 										endPoint = hit.collider.gameObject.transform.position;
 										endPoint.y = yAxis;
 										targetPosition = new Vector3 (hit.point.x, hit.point.y, hit.point.z);
@@ -251,7 +251,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 					}
 			}
 
-			if (flag)
+			if (isWalking)
 			{
 	
 				if (this.gameObject.transform.position != endPoint)
@@ -264,11 +264,11 @@ public class HotseatPlayerMovement : MonoBehaviour {
 					return;
 				}
 			}
-			if (flag)
+			if (isWalking)
 			{
 				if (this.gameObject.transform.position == endPoint)
 				{
-					flag = false;
+					isWalking = false;
 					mycharacter.Play ("idle");
 					StartCoroutine (EnableVibrate ());
 					// Taps are accepted again only after the piece has stopped.
@@ -309,7 +309,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 	/// does so only while lmgr.canMove is false. The move count has already been decremented before
 	/// this runs.
 	/// </summary>
-	IEnumerator EnableFlag(int index, GameObject hitObj)
+	IEnumerator StartWalk(int index, GameObject hitObj)
 	{
 		yield return new WaitForSeconds (0.1f);
 		if (!lmgr.canMove) {
@@ -324,7 +324,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 				PlayerPrefs.SetInt ("PCurrentIndex", index);			
 			}
 
-			flag = true;
+			isWalking = true;
 			checkTouch = true;
 			GameObject clone = Instantiate (tapAnim, hitObj.transform.position, hitObj.transform.rotation);
 			Destroy (clone, 1);

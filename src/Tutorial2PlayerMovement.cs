@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Tutorial2PlayerMovement : MonoBehaviour
 {
-    bool flag = false;
+    bool isWalking = false;
 
     Vector3 endPoint;
 
@@ -151,7 +151,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 MovesTxt.text = "" + moves;
 
                                 checkTouch = true;
-                                flag = true;
+                                isWalking = true;
                                 endPoint = hit.collider.gameObject.transform.position;
                                 // Keeps the character at its starting height instead of the
                                 // tile's.
@@ -196,7 +196,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 MovesTxt.text = "" + moves;
 
                                 checkTouch = true;
-                                flag = true;
+                                isWalking = true;
                                 endPoint = hit.collider.gameObject.transform.position;
                                 endPoint.y = yAxis;
                                 targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
@@ -216,9 +216,9 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                     }
                     else
                     {
-                        // An Objective hit lands here too, and the block below sets flag again if
-                        // that move is accepted.
-                        flag = false;
+                        // An Objective hit lands here too, and the block below sets isWalking again
+                        // if that move is accepted.
+                        isWalking = false;
                     }
 
                     // The goal accepts only the straight neighbours (±1, ±val), never a diagonal.
@@ -249,7 +249,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 MovesTxt.text = "" + moves;
 
                                 checkTouch = true;
-                                flag = true;
+                                isWalking = true;
                                 endPoint = hit.collider.gameObject.transform.position;
                                 endPoint.y = yAxis;
                                 targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
@@ -284,7 +284,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 moves++;
                                 MovesTxt.text = "" + moves;
 
-                                flag = true;
+                                isWalking = true;
                                 endPoint = hit.collider.gameObject.transform.position;
                                 endPoint.y = yAxis;
                                 targetPosition = new Vector3(hit.point.x, hit.point.y, hit.point.z);
@@ -310,7 +310,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
             }
 
         }
-        if (flag)
+        if (isWalking)
         {
             if (gameObject.transform.position != endPoint)
             {
@@ -324,7 +324,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
             }
             else
             {
-                flag = false;
+                isWalking = false;
                 mycharacter.Play("idle");
                 StartCoroutine(EnableVibrate());
 
