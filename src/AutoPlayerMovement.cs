@@ -351,7 +351,7 @@ public class AutoPlayerMovement : MonoBehaviour
             if (gameObject.transform.position == endPoint) {
 				isWalking = false;
 				mycharacter.Play ("idle");
-				StartCoroutine (EnableVibrate ());
+				StartCoroutine (DisableFootsteps ());
 				checkTouch = false;
                 
 				if (isGameOver) {
@@ -775,7 +775,7 @@ public class AutoPlayerMovement : MonoBehaviour
     /// Turns off the character's AudioSource 0.2 s after arrival; StartWalk turns it on again on
     /// the next move only if "Sound" is above 0.
     /// </summary>
-    IEnumerator EnableVibrate()
+    IEnumerator DisableFootsteps()
     {
         yield return new WaitForSeconds(0.2f);
         gameObject.GetComponent<AudioSource>().enabled = false;

@@ -270,7 +270,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 				{
 					isWalking = false;
 					mycharacter.Play ("idle");
-					StartCoroutine (EnableVibrate ());
+					StartCoroutine (DisableFootsteps ());
 					// Taps are accepted again only after the piece has stopped.
 					checkTouch = false;
 					if (isGameOver) {
@@ -334,7 +334,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 	/// <summary>
 	/// The footstep source is switched off 0.2 s after arrival.
 	/// </summary>
-	IEnumerator EnableVibrate()
+	IEnumerator DisableFootsteps()
 	{
 		yield return new WaitForSeconds (0.2f);
 		this.gameObject.GetComponent<AudioSource> ().enabled = false;

@@ -165,7 +165,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                                 targetRotation = new Quaternion(0f, transform.rotation.y, 0f, transform.rotation.w);
                                 transform.rotation = targetRotation;
 
-                                // The AudioSource is on only during the walk; EnableVibrate
+                                // The AudioSource is on only during the walk; DisableFootsteps
                                 // switches it off 0.2 s after arrival.
                                 gameObject.GetComponent<AudioSource>().enabled = true;
                                 // Stored before the walk starts, so curIndex already names the
@@ -326,7 +326,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
             {
                 isWalking = false;
                 mycharacter.Play("idle");
-                StartCoroutine(EnableVibrate());
+                StartCoroutine(DisableFootsteps());
 
                 // Taps are accepted again only after arrival.
                 checkTouch = false;
@@ -391,7 +391,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
         GameOver.SetActive(true);
     }
 
-    IEnumerator EnableVibrate()
+    IEnumerator DisableFootsteps()
     {
         yield return new WaitForSeconds(0.2f);
         gameObject.GetComponent<AudioSource>().enabled = false;
