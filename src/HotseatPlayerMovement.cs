@@ -99,7 +99,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 								string hName = hit.collider.gameObject.name;						
 								// Tile objects must be named with their integer index, because
 								// int.Parse throws on any other name.
-								int OBJ = int.Parse (hName);
+								int hitIndex = int.Parse (hName);
 
 								int currentIndex;
 
@@ -119,7 +119,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 						
 									// Only the left neighbour and the tiles one row up or down
 									// count as adjacent here.
-									if (OBJ == currentIndex - 1 || OBJ == currentIndex + val || OBJ == currentIndex - val) {
+									if (hitIndex == currentIndex - 1 || hitIndex == currentIndex + val || hitIndex == currentIndex - val) {
 
 										if (hit.collider.gameObject.GetComponent<CheckTeleport> ().isActive) {
 
@@ -132,7 +132,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 											MovesTxt.text = "" + moves;
 											PlayerPrefs.SetInt ("Moves", moves);
 							
-											StartCoroutine (StartWalk (OBJ, hit.collider.gameObject));
+											StartCoroutine (StartWalk (hitIndex, hit.collider.gameObject));
 											endPoint = hit.collider.gameObject.transform.position;
 											endPoint.y = yAxis;
 											targetPosition = new Vector3 (hit.point.x, hit.point.y, hit.point.z);
@@ -154,7 +154,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 								} else {
 									// Away from that column, all four neighbours (±1 and ±val) are
 									// allowed, but not -1 from a row's first tile.
-									if ((OBJ == currentIndex - 1 && currentIndex % (level + 2) != 1) || OBJ == currentIndex + 1 || OBJ == currentIndex + val || OBJ == currentIndex - val) {
+									if ((hitIndex == currentIndex - 1 && currentIndex % (level + 2) != 1) || hitIndex == currentIndex + 1 || hitIndex == currentIndex + val || hitIndex == currentIndex - val) {
 									
 										if (hit.collider.gameObject.GetComponent<CheckTeleport> ().isActive) {
 
@@ -165,7 +165,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 											PlayerPrefs.SetInt ("Moves", moves);
 
 
-											StartCoroutine (StartWalk (OBJ, hit.collider.gameObject));
+											StartCoroutine (StartWalk (hitIndex, hit.collider.gameObject));
 											endPoint = hit.collider.gameObject.transform.position;
 											endPoint.y = yAxis;
 											targetPosition = new Vector3 (hit.point.x, hit.point.y, hit.point.z);
@@ -190,7 +190,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 							if (hit.collider.gameObject.tag == "Objective") {
 
 								string hName = hit.collider.gameObject.name;
-								int OBJ = int.Parse (hName);
+								int hitIndex = int.Parse (hName);
 
 								int currentIndex;
 
@@ -202,7 +202,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 
 								if (currentIndex % (level + 2) == 0) { 
 
-									if (OBJ == currentIndex - 1 || OBJ == currentIndex + val || OBJ == currentIndex - val) {
+									if (hitIndex == currentIndex - 1 || hitIndex == currentIndex + val || hitIndex == currentIndex - val) {
 
 										arc.PlayOneShot (ButtonClick);
 										// The game is flagged over as soon as the goal is tapped.
@@ -212,7 +212,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 										moves--;
 										MovesTxt.text = "" + moves;
 										PlayerPrefs.SetInt ("Moves", moves);
-										StartCoroutine (StartWalk (OBJ, hit.collider.gameObject));
+										StartCoroutine (StartWalk (hitIndex, hit.collider.gameObject));
 										endPoint = hit.collider.gameObject.transform.position;
 										endPoint.y = yAxis;
 										targetPosition = new Vector3 (hit.point.x, hit.point.y, hit.point.z);
@@ -225,7 +225,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 									} else {
 									}
 								} else {
-									if ((OBJ == currentIndex - 1 && currentIndex % (level + 2) != 1) || OBJ == currentIndex + 1 || OBJ == currentIndex + val || OBJ == currentIndex - val) {
+									if ((hitIndex == currentIndex - 1 && currentIndex % (level + 2) != 1) || hitIndex == currentIndex + 1 || hitIndex == currentIndex + val || hitIndex == currentIndex - val) {
 
 										arc.PlayOneShot (ButtonClick);
 										isGameOver = true;
@@ -233,7 +233,7 @@ public class HotseatPlayerMovement : MonoBehaviour {
 										moves--;
 										MovesTxt.text = "" + moves;
 										PlayerPrefs.SetInt ("Moves", moves);
-										StartCoroutine (StartWalk (OBJ, hit.collider.gameObject));
+										StartCoroutine (StartWalk (hitIndex, hit.collider.gameObject));
 										endPoint = hit.collider.gameObject.transform.position;
 										endPoint.y = yAxis;
 										targetPosition = new Vector3 (hit.point.x, hit.point.y, hit.point.z);
