@@ -18,7 +18,7 @@ public class GameManager : MonoBehaviour {
 
 	int rand,level,val1,val2,val3,val4;
 	public TextAsset LevelData;
-	private Dictionary<string, string> obj;
+	private Dictionary<string, string> values;
 	public GameObject[] TopObj;
 
 	public GameObject Gem;
@@ -118,37 +118,37 @@ public class GameManager : MonoBehaviour {
 
 		XmlNodeList posList = xmldoc.GetElementsByTagName("pos");
 		
-		foreach (XmlNode positions in posList)
+		foreach (XmlNode pos in posList)
 		{
 			
-			XmlNodeList posContents = positions.ChildNodes;
+			XmlNodeList posContents = pos.ChildNodes;
 			
 			// Each pos element becomes one dictionary. Add throws if a pos repeats a key.
-			obj = new Dictionary<string, string>();
+			values = new Dictionary<string, string>();
 			
-			foreach (XmlNode login in posContents)
+			foreach (XmlNode node in posContents)
 			{
 				
-				if (login.Name == "name") {
-					obj.Add("name", login.InnerText);
+				if (node.Name == "name") {
+					values.Add("name", node.InnerText);
 				}
-				if (login.Name == "object") {
-					switch(login.Attributes["name"].Value){
+				if (node.Name == "object") {
+					switch(node.Attributes["name"].Value){
 						
 					case "val1" :
-						obj.Add ("val1", login.InnerText);
+						values.Add ("val1", node.InnerText);
 						break;
 						
 					case "val2" :
-						obj.Add ("val2", login.InnerText);
+						values.Add ("val2", node.InnerText);
 						break;
 						
 					case "val3" :
-						obj.Add ("val3", login.InnerText);
+						values.Add ("val3", node.InnerText);
 						break;
 						
 					case "val4" :
-						obj.Add ("val4", login.InnerText);
+						values.Add ("val4", node.InnerText);
 						break;
 						
 					}
@@ -156,7 +156,7 @@ public class GameManager : MonoBehaviour {
 				
 			}
 			
-			levels.Add (obj);
+			levels.Add (values);
 		}
 		
 		AssignPositions (levels);
