@@ -61,9 +61,9 @@ public class Tutorial2PlayerMovement : MonoBehaviour
     public GameObject ObsPopup;
 
     private GameObject Obstacle;
-    private bool isGamePlay;
+    private bool isPopupShown;
     private float timer = 2f;
-    private bool isHit = false;
+    private bool canHoldObstacle = false;
 
     private void OnEnable()
     {
@@ -91,7 +91,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
     {
         if (!isGameOver)
         {
-            if (!isGamePlay && isTapped)
+            if (!isPopupShown && isTapped)
             {
                 // Counts down only while an obstacle is held. Once Time.timeScale is 0,
                 // Time.deltaTime is 0 and the countdown stops until a popup button restores the
@@ -99,9 +99,9 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                 timer -= Time.deltaTime;
                 if (timer <= 0)
                 {
-                    // isGamePlay stays true until OnYesClick or OnNoClick, so the popup opens once
-                    // per hold.
-                    isGamePlay = true;
+                    // isPopupShown stays true until OnYesClick or OnNoClick, so the popup opens
+                    // once per hold.
+                    isPopupShown = true;
                     ObsPopup.SetActive(true);
                     Time.timeScale = 0;
                     timer = 2f;
@@ -339,7 +339,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
                     {
                         tmgr.EnableTap2();
                         isOnce = true;
-                        isHit = true;
+                        canHoldObstacle = true;
                     }
                     else
                     {
@@ -361,9 +361,9 @@ public class Tutorial2PlayerMovement : MonoBehaviour
             }
         }
 
-        // Runs only once isHit is set by the first arrival. A held ray that hits anything other
-        // than layer 15 restarts the 2 s hold timer, and so does letting go.
-        if (Input.GetMouseButton(0) && isHit)
+        // Runs only once canHoldObstacle is set by the first arrival. A held ray that hits anything
+        // other than layer 15 restarts the 2 s hold timer, and so does letting go.
+        if (Input.GetMouseButton(0) && canHoldObstacle)
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit = new RaycastHit();
@@ -401,7 +401,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
     {
         // Resets the hold state and restores Time.timeScale, which the popup set to 0.
         timer = 2f;
-        isGamePlay = false;
+        isPopupShown = false;
         isTapped = false;
         Time.timeScale = 1;
         // Obstacle is assigned whenever isTapped becomes true, and the popup opens only while
@@ -417,7 +417,7 @@ public class Tutorial2PlayerMovement : MonoBehaviour
     {
         // Same reset as OnYesClick, but the obstacle is kept.
         timer = 2f;
-        isGamePlay = false;
+        isPopupShown = false;
         isTapped = false;
         Time.timeScale = 1;
 
