@@ -32,10 +32,10 @@ public class DemoMenuManager : MonoBehaviour
 	{
 		_palettes.transform.GetChild(0).GetComponent<Animator>().Play("FadeOut");
 		// The panel is deactivated only after the fade-out has had time to play.
-		StartCoroutine(PelettesMessageOff());
+		StartCoroutine(PalettesMessageOff());
 	}
 
-	IEnumerator PelettesMessageOff()
+	IEnumerator PalettesMessageOff()
 	{
 		// 0.2 seconds is assumed to cover the FadeOut clip; a longer clip would be cut off when
 		// the panel is deactivated.
@@ -54,10 +54,10 @@ public class DemoMenuManager : MonoBehaviour
 	public void localMultipoff()
 	{
 		_localMultip.transform.GetChild(0).GetComponent<Animator>().Play("FadeOut");
-		StartCoroutine(LocalMulitpOff());
+		StartCoroutine(LocalMultipMessageOff());
 	}
 
-	IEnumerator LocalMulitpOff()
+	IEnumerator LocalMultipMessageOff()
 	{
 		yield return new WaitForSeconds(0.2f);
 		_localMultip.SetActive(false);
@@ -73,10 +73,10 @@ public class DemoMenuManager : MonoBehaviour
 	public void OnlineMultipOff()
 	{
 		_OnlineMultip.transform.GetChild(0).GetComponent<Animator>().Play("FadeOut");
-		StartCoroutine(OnlineMulitpOff());
+		StartCoroutine(OnlineMultipMessageOff());
 	}
 
-	IEnumerator OnlineMulitpOff()
+	IEnumerator OnlineMultipMessageOff()
 	{
 		yield return new WaitForSeconds(0.2f);
 		_OnlineMultip.SetActive(false);
